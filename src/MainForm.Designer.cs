@@ -448,7 +448,7 @@ namespace HAPster
             this.Controls.Add(this.progressBar);
             this.Controls.Add(this.btnBrowse);
             this.Controls.Add(this.lstFiles);
-            this.ForeColor = System.Drawing.Color.Transparent;
+            this.ForeColor = System.Drawing.Color.White;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "MainForm";
             this.Text = "HAPster";

@@ -933,7 +933,6 @@ namespace HAPster
                 // used for the progress percentage.
                 totalDuration = GetTotalDuration(inputFile);
 
-                int size = 0;
                 string selectedFramerate = string.Empty;
 
                 // The combo is read through Invoke when this runs off the UI thread, because
@@ -948,8 +947,8 @@ namespace HAPster
                     selectedFramerate = cmbFramerate.SelectedItem.ToString();
                 }
 
-                // size is 0 at this point, so this block does not run and no -r option is added.
-                if (size != 0 && selectedFramerate != "Match Source")
+                // Any choice other than Match Source adds -r with the chosen rate.
+                if (selectedFramerate != "Match Source")
                 {
                     string frameRateValue;
                     switch (selectedFramerate)
