@@ -79,12 +79,16 @@ namespace HAPster.Tests
             }
         }
 
-        /// <summary>
-        /// Presses Encode and pumps until the run is over and its closing box, if any, is answered.
-        /// </summary>
+        /// <summary>Presses Encode and waits for the run to end.</summary>
         public void Encode()
         {
             Click("btnConvert_Click");
+            AwaitEncode();
+        }
+
+        /// <summary>Pumps until the run is over and its closing box, if any, is answered.</summary>
+        public void AwaitEncode()
+        {
             Pump(() => Get<Button>("btnReset").Enabled);
             for (int i = 0; i < 10; i++)
             {
