@@ -57,7 +57,6 @@ namespace HAPster
             lblMessage.Text = "Some output files already exist. Skip those files and encode the rest, or cancel?";
             lblMessage.Font = new Font("Microsoft Sans Serif", 10F);
             lblMessage.ForeColor = Color.White;
-            lblMessage.AutoSize = true;
 
             // Buttons: DialogResult closes the modal dialog with that answer.
             btnSkip.Text = "Skip";
@@ -82,8 +81,9 @@ namespace HAPster
             int margin = 15;
             int leftX = 20;
 
-            // The message wraps inside a 20-pixel margin on each side of the client area.
-            lblMessage.MaximumSize = new Size(ClientSize.Width - 40, 0);
+            // The message wraps on two lines inside a 20-pixel margin on each side of the client
+            // area.
+            lblMessage.Size = new Size(ClientSize.Width - 40, 40);
             lblMessage.Location = new Point(leftX, 20);
 
             // Buttons side by side, centred at the bottom of the client area

@@ -78,14 +78,18 @@ namespace HAPster.Tests
                 ui.Call("AddFileToList", taken);
                 ui.Call("AddFileToList", free);
 
-                ui.Answer = modal => modal.Close();
                 ui.Encode();
                 Assert.IsType<ConflictDialog>(Assert.Single(ui.Modals));
                 Assert.False(File.Exists(Output(free)));
                 Assert.All(ui.Status.Values, status => Assert.False(status));
 
-                ui.Answer = modal => modal.Controls.OfType<Button>().FirstOrDefault(button => button.Text == "Skip")?.PerformClick();
-                ui.Answer += modal => modal.Close();
+                ui.Answer = modal =>
+                {
+                    if (modal is ConflictDialog)
+                        modal.Controls.OfType<Button>().Single(button => button.Text == "Skip").PerformClick();
+                    else
+                        modal.Close();
+                };
                 ui.Encode();
                 Assert.IsType<ConflictDialog>(ui.Modals[1]);
                 Assert.Null(ui.Status[taken]);

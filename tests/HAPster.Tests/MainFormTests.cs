@@ -108,14 +108,12 @@ namespace HAPster.Tests
         {
             using (var ui = new Ui())
             {
-                string source = Path.Combine("/clips", "clip.mp4");
-
                 // Closing the "Save to" dialog chooses nothing.
                 ui.Click("btnSelectOutputFolder_Click");
                 Assert.Single(ui.Modals);
                 Assert.Null(ui.Get<string>("selectedOutputFolder"));
 
-                Assert.Equal(Path.Combine("/out", "clip.mov"), ui.Call("GetOutputFileName", source, "/out"));
+                Assert.Equal("/out/clip.mov", ui.Call("GetOutputFileName", "/clips/clip.mp4", "/out"));
 
                 ui.Set("selectedOutputFolder", "/out");
                 ui.Click("btnResetToDefault_Click");
