@@ -678,8 +678,9 @@ namespace HAPster
                 // leave Cancel disabled.
                 cancellationTokenSource = new System.Threading.CancellationTokenSource();
                 btnCancel.Enabled = true;
-                // Reset stays disabled while this run is active, and the finally block turns it
-                // back on.
+                // Encode and Reset stay disabled while this run is active, and the finally block
+                // turns them back on.
+                btnConvert.Enabled = false;
                 btnReset.Enabled = false;
 
                 var conflictFiles = new List<string>();
@@ -758,10 +759,9 @@ namespace HAPster
                             break;
                         }
 
-                        // fileConversionStatus is indexed directly here. Every entry in
-                        // nonConflictFiles came from lstFiles, and AddFileToList always creates
-                        // its map entry.
-                        if (fileConversionStatus[inputFile] != true)
+                        // A file removed from the list during the run has no map entry any more
+                        // and is skipped.
+                        if (fileConversionStatus.ContainsKey(inputFile) && fileConversionStatus[inputFile] != true)
                         {
                             string outputFolder = selectedOutputFolder ?? Path.GetDirectoryName(inputFile);
                             string outputFileName = GetOutputFileName(inputFile, outputFolder);
@@ -850,6 +850,7 @@ namespace HAPster
                     cancellationTokenSource = null;
                 }
                 btnCancel.Enabled = false;
+                btnConvert.Enabled = true;
                 btnReset.Enabled = true;
             }
         }

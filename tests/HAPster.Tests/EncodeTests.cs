@@ -111,6 +111,8 @@ namespace HAPster.Tests
 
                 ui.Click("btnConvert_Click");
                 Ui.Pump(() => File.Exists(Output(longClip)));
+                // Encode pressed again during the run starts nothing.
+                ui.Get<Button>("btnConvert").PerformClick();
                 ui.Click("btnCancel_Click");
                 ui.AwaitEncode();
 
@@ -118,6 +120,27 @@ namespace HAPster.Tests
                 Assert.False(File.Exists(Output(longClip)));
                 Assert.False(File.Exists(Output(next)));
                 Assert.All(ui.Status.Values, status => Assert.Null(status));
+            }
+        }
+
+        [Fact]
+        public void Remove_AQueuedFileDuringARunDropsItAndTheRunGoesOn()
+        {
+            using (var ui = new Ui())
+            {
+                string first = ui.Clip("first.mp4");
+                string removed = ui.Clip("removed.mp4");
+                ui.Call("AddFileToList", first);
+                ui.Call("AddFileToList", removed);
+
+                ui.Click("btnConvert_Click");
+                ui.Files.SelectedItem = removed;
+                ui.Click("btnRemoveFile_Click");
+                ui.AwaitEncode();
+
+                Assert.Equal("Success", Assert.Single(ui.Modals).Text);
+                Assert.True(ui.Status[first]);
+                Assert.False(File.Exists(Output(removed)));
             }
         }
 
