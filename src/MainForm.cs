@@ -324,15 +324,15 @@ namespace HAPster
         private string GenerateNextVersion(string baseFileName)
         {
             // Match any trailing version number (e.g., _v001, _v12)
-            var regex = Regex.Match(baseFileName, @"^(.*?)(_v\d+)?$");
+            var match = Regex.Match(baseFileName, @"^(.*?)(_v\d+)?$");
 
             // Group 1 is lazy, so group 2 claims the trailing _v<digits> when one is present. The
             // match always succeeds, so group 2 is what decides whether a version exists.
-            if (regex.Success && regex.Groups[2].Success)
+            if (match.Success && match.Groups[2].Success)
             {
                 // Extract base name and current version number
-                string nameWithoutVersion = regex.Groups[1].Value;
-                string currentVersion = regex.Groups[2].Value.Substring(2); // Remove "_v"
+                string nameWithoutVersion = match.Groups[1].Value;
+                string currentVersion = match.Groups[2].Value.Substring(2); // Remove "_v"
 
                 // Increment the version number, padding to the same length
                 int versionNumber = int.Parse(currentVersion);
