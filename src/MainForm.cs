@@ -955,10 +955,10 @@ namespace HAPster
                     switch (selectedFramerate)
                     {
                         case "29.97":
-                            frameRateValue = "29.97".Replace(",", ".");
+                            frameRateValue = "29.97";
                             break;
                         case "59.94":
-                            frameRateValue = "59.94".Replace(",", ".");
+                            frameRateValue = "59.94";
                             break;
                         default:
                             frameRateValue = selectedFramerate.Replace(",", "."); // Default case to ensure dot formatting
